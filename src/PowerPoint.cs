@@ -30,9 +30,8 @@ namespace PowerPointService
 
         public void Open(string filePath)
         {
-            // The three flags open the file read-only, untitled and with no visible window. Save
-            // would then have no path to write to.
-            _ppt = _app.Presentations.Open(filePath, MsoTriState.msoTrue, MsoTriState.msoTrue, MsoTriState.msoFalse);
+            // Opens the file for editing and titled, so that Save writes back to it, with no window.
+            _ppt = _app.Presentations.Open(filePath, MsoTriState.msoFalse, MsoTriState.msoFalse, MsoTriState.msoFalse);
         }
 
         /// <summary>

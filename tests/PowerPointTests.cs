@@ -17,6 +17,11 @@ public class PowerPointTests
         var again = new PowerPoint();
         again.Open(path);
         Assert.Equal(2, again.GetPageCount());
+        again.AddBlankPage();
+        again.Save();
+        ppt = new PowerPoint();
+        ppt.Open(path);
+        Assert.Equal(3, ppt.GetPageCount());
     }
 
     [Fact]
