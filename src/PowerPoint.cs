@@ -112,8 +112,7 @@ namespace PowerPointService
                     {
                         if (shape.TextFrame.HasText == MsoTriState.msoTrue)
                         {
-                            string res = shape.TextFrame.TextRange.Text.ToString();
-                            st.AppendLine(res);
+                            st.AppendLine(shape.TextFrame.TextRange.Text);
                         }
                     }
                 }
